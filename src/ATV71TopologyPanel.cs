@@ -6,24 +6,16 @@ using System.Xml;
 using System.Windows.Forms;
 using PresentationModel = GUILibraryInterfaces.Common.PropertyModel;
 using GUILibraryInterfaces.Common;
-using GUILibraryInterfaces.Common.Services;
 using ArchitectureLayer.Architecture;
-using GUILibraryInterfaces.Common.Contracts;
 using ParametersManager.Architecture;
 using ParametersManager.Valorizations;
-using ParametersManager.Valorizations.Common;
-using ATV71ParametersManager.Architecture;
 using ParametersManager.Valorizations.Attributes;
-using ATV71ParametersManager;
-using ATV71ParametersManager.Valorizations.Attributes;
-using ATV71ParametersManager.Valorizations.Attributes.SpecializedAttributes;
 using GUIDeviceLibrary.TopologyPanel;
 using ATV71Dtm.Drive.DeviceServices.Common.Tools.ParametersManager;
 
 using System.IO;
 using FilesManager.Interfaces;
 using ArchitectureLayer.Services;
-using DD.CA.Architecture;
 using System.Diagnostics;
 using static GUIDeviceLibrary.TopologyPanel.TopologyControl;
 
@@ -775,13 +767,19 @@ namespace ATV71TopologyPanel
         }
         /// <summary>
         /// Slot 2 is rebuilt first from slot 1's current selection, then slot 1 from slot 2's
-        /// result.
+        /// result. Mono raises SelectedIndexChanged on every CurrencyManager.Refresh, even for the
+        /// same selection, and that event calls back here; the nested call is skipped.
         /// </summary>
         private void UpdateOptionBoardSlotsList()
         {
+            if (isUpdatingOptionBoardSlots)
+                return;
+            isUpdatingOptionBoardSlots = true;
             UpdateOptionBoardSlotList(comboBoxSlot2);
             UpdateOptionBoardSlotList(comboBoxSlot1);
+            isUpdatingOptionBoardSlots = false;
         }
+        bool isUpdatingOptionBoardSlots = false;
 
         /// <summary>
         /// Resolver is offered for every S383 firmware and for V6.7 S383. Universal is offered for
@@ -948,9 +946,11 @@ namespace ATV71TopologyPanel
 
             // The list content changed while the DataSource stayed the same, so the
             // CurrencyManager has to reread it. IndexOf gives -1 when the previous selection was
-            // filtered out.
+            // filtered out. Mono's combo drops its selection on Refresh while the position stays,
+            // so the selection is set again from the position.
             backupListInCurrencyManager.Refresh();
             backupListInCurrencyManager.Position = backupList.IndexOf(currentSelectedValue);
+            comboBox.SelectedIndex = backupListInCurrencyManager.Position;
 
 
         }
@@ -1360,7 +1360,7 @@ namespace ATV71TopologyPanel
 
                     labelsList.Add(queryMessage);
 
-                    if (PartialFactorySettingSafetyWarning.ModalResult.NO == PartialFactorySettingSafetyWarning.ShowModal(kernel, labelsList))
+                    if (PartialFactorySettingSafetyWarning.ModalResult.mrCancel == PartialFactorySettingSafetyWarning.ShowModal(kernel, new object[] { labelsList }))
                     {
                         cmbBox.SelectedItem = oldValue;
                         isPartialFactoryMsgShown = false;
