@@ -24,7 +24,6 @@ namespace Example
 
             Application.EnableVisualStyles();
             Form form = SampleDeviceModel.CreateHostForm(kernel, mode);
-            form.FormClosed += delegate { ((ATV71TopologyPanel.ATV71TopologyPanel)form.Controls[0]).DestroyLayout(); };
             Application.Run(form);
             Console.WriteLine("Closed: " + form.DialogResult);
             Print(kernel, SampleDeviceModel.TopologyBrickId);

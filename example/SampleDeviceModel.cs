@@ -86,7 +86,7 @@ namespace Example
 
         /// <summary>
         /// Creates the panel as the host does, in the host's form: kernel and edition mode set,
-        /// then BuildLayout.
+        /// then BuildLayout; DestroyLayout when the form closes.
         /// </summary>
         public static Form CreateHostForm(IKernel kernel, TopologyEditionMode mode)
         {
@@ -98,6 +98,7 @@ namespace Example
             panel.kernel = kernel;
             panel.EditionMode = mode;
             panel.BuildLayout(string.Empty);
+            form.FormClosed += delegate { panel.DestroyLayout(); };
             return form;
         }
 
