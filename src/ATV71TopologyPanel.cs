@@ -958,10 +958,14 @@ namespace ATV71TopologyPanel
         /// <summary>
         /// Raised for both slots and the encoder, and pushes the chosen text to the linked model
         /// attribute. A slot change rebuilds both slot lists, since each filters on the other.
+        /// Mono also raises it when the selected entry is removed, with no selection left, where
+        /// .NET raises nothing; that event is let pass.
         /// </summary>
         private void OnComboSelectedIndexChanged(object sender, EventArgs e)
         {
             ComboBox comboSender = (ComboBox)sender;
+            if (comboSender.SelectedIndex < 0)
+                return;
 
             if (comboSender == comboBoxSlot1 || comboSender == comboBoxSlot2)
             {
