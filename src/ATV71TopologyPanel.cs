@@ -310,7 +310,7 @@ namespace ATV71TopologyPanel
 
         void psButtonHelp_Click(object sender, EventArgs e)
         {
-            ShowHelp(this.Tag.ToString());
+            ShowHelp(groupBoxDrive.Tag.ToString());
         }
         #endregion //Constructor
 
@@ -768,12 +768,11 @@ namespace ATV71TopologyPanel
         /// <summary>
         /// Slot 2 is rebuilt first from slot 1's current selection, then slot 1 from slot 2's
         /// result. Mono raises SelectedIndexChanged on every CurrencyManager.Refresh, even for the
-        /// same selection, and that event calls back here; the nested call is skipped.
+        /// same selection and while the other slot is still empty; OnComboSelectedIndexChanged
+        /// lets the events raised while this runs pass.
         /// </summary>
         private void UpdateOptionBoardSlotsList()
         {
-            if (isUpdatingOptionBoardSlots)
-                return;
             isUpdatingOptionBoardSlots = true;
             UpdateOptionBoardSlotList(comboBoxSlot2);
             UpdateOptionBoardSlotList(comboBoxSlot1);
@@ -958,13 +957,13 @@ namespace ATV71TopologyPanel
         /// <summary>
         /// Raised for both slots and the encoder, and pushes the chosen text to the linked model
         /// attribute. A slot change rebuilds both slot lists, since each filters on the other.
-        /// Mono also raises it when the selected entry is removed, with no selection left, where
-        /// .NET raises nothing; that event is let pass.
+        /// Under Mono it is also raised when the selected entry is removed, leaving no selection,
+        /// and for each refresh while the slot lists are rebuilt; those events are let pass.
         /// </summary>
         private void OnComboSelectedIndexChanged(object sender, EventArgs e)
         {
             ComboBox comboSender = (ComboBox)sender;
-            if (comboSender.SelectedIndex < 0)
+            if (comboSender.SelectedIndex < 0 || isUpdatingOptionBoardSlots)
                 return;
 
             if (comboSender == comboBoxSlot1 || comboSender == comboBoxSlot2)

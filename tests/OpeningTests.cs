@@ -79,22 +79,25 @@ namespace ATV71TopologyPanel.Tests
         public void AMissingCatalogueIsReportedAndThePanelStillOpens()
         {
             string folder = NewFolder();
-            TextWriter console = Console.Out;
-            StringWriter output = new StringWriter();
-            Console.SetOut(output);
-            try
+            string output = PanelHost.ConsoleOutput(delegate
             {
                 using (PanelHost host = new PanelHost(TopologyEditionMode.FirstTopology, new DirectoryInfo(folder)))
                 {
                     Assert.True(host.Form.Visible);
                     Assert.Equal("None", host.Selected("comboBoxSlot1"));
                 }
-            }
-            finally
+            });
+            Assert.Contains("NOT_SAVED: The reference configuration file is missing", output);
+        }
+
+        [Fact]
+        public void HelpAsksForThePanelsTopic()
+        {
+            using (PanelHost host = new PanelHost(TopologyEditionMode.FirstTopology))
             {
-                Console.SetOut(console);
+                string output = PanelHost.ConsoleOutput(() => host.Get<Button>("psButtonHelp").PerformClick());
+                Assert.Equal("Help: HHID=DTMHelp::IDH_EDIT_TOPOLOGY;", output.Trim());
             }
-            Assert.Contains("NOT_SAVED: The reference configuration file is missing", output.ToString());
         }
 
         [Fact]

@@ -29,8 +29,14 @@ namespace ATV71TopologyPanel.Tests
         }
 
         public PanelHost(TopologyEditionMode mode, DirectoryInfo dataFolder, params string[] settings)
+            : this(SampleDeviceModel.CreateKernel(mode, dataFolder.FullName, settings), mode)
         {
-            Kernel = SampleDeviceModel.CreateKernel(mode, dataFolder.FullName, settings);
+        }
+
+        /// <summary>Opens the panel again on a model that an earlier panel wrote.</summary>
+        public PanelHost(IKernel kernel, TopologyEditionMode mode)
+        {
+            Kernel = kernel;
             Form = SampleDeviceModel.CreateHostForm(Kernel, mode);
             Form.Show();
             Application.DoEvents();
@@ -76,8 +82,14 @@ namespace ATV71TopologyPanel.Tests
         {
             ComboBox combo = Combo(comboName);
             combo.SelectedItem = combo.Items.Cast<object>().Single(item => combo.GetItemText(item) == text);
-            typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(combo, new object[] { EventArgs.Empty });
+            Raise(combo, "OnSelectionChangeCommitted", EventArgs.Empty);
+        }
+
+        /// <summary>Raises a control's event as the user's mouse or keyboard does.</summary>
+        public void Raise(Control control, string onEvent, EventArgs e)
+        {
+            control.GetType().GetMethod(onEvent, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null)
+                .Invoke(control, new object[] { e });
             Application.DoEvents();
         }
 
@@ -93,11 +105,13 @@ namespace ATV71TopologyPanel.Tests
         }
 
         /// <summary>
-        /// Answers the next dialog that opens by clicking the named button; gives the texts that
-        /// each answered dialog showed.
+        /// From now on, answers each dialog that opens by clicking the named button; gives the
+        /// texts that the answered dialogs showed.
         /// </summary>
         public List<string> AnswerDialogs(string buttonName)
         {
+            answering.ForEach(timer => timer.Dispose());
+            answering.Clear();
             List<string> shown = new List<string>();
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += delegate
@@ -118,6 +132,23 @@ namespace ATV71TopologyPanel.Tests
         }
 
         private readonly List<Timer> answering = new List<Timer>();
+
+        /// <summary>What the host's services print while the action runs.</summary>
+        public static string ConsoleOutput(Action action)
+        {
+            TextWriter console = Console.Out;
+            StringWriter output = new StringWriter();
+            Console.SetOut(output);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            return output.ToString();
+        }
 
         public void Dispose()
         {

@@ -78,7 +78,7 @@ namespace ATV71TopologyPanel.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Changing the topology of this drive sets part of its parameters back to their factory values..
+        ///   Looks up a localized string similar to Part of the drive's settings go back to their factory values..
         /// </summary>
         internal static string PARTIAL_FACTORY_SETTINGS {
             get {
@@ -87,7 +87,7 @@ namespace ATV71TopologyPanel.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Do you want to change the topology?.
+        ///   Looks up a localized string similar to Change the topology?.
         /// </summary>
         internal static string PARTIAL_FACTORY_SETTINGS_QES {
             get {
