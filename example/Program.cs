@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
@@ -36,8 +35,8 @@ namespace Example
             foreach (string path in brick.Paths)
             {
                 object value = ((IAttribute)brick.GetElement(path)).AsObject();
-                IEnumerable list = value as IList<string>;
-                Console.WriteLine(path + " = " + (list != null ? string.Join(", ", (IList<string>)value) : value));
+                IList<string> list = value as IList<string>;
+                Console.WriteLine(path + " = " + (list != null ? string.Join(", ", list) : value));
             }
         }
     }

@@ -197,6 +197,10 @@ namespace ATV71TopologyPanel
         /// again; PopulateReferenceDependancies clears it.
         /// </summary>
         bool isPartialFactoryMsgShown = false;
+        /// <summary>
+        /// Set while UpdateOptionBoardSlotsList rebuilds the slot lists.
+        /// </summary>
+        bool isUpdatingOptionBoardSlots = false;
         const string MODBUS_TCP_ID               = "59629a41-285f-11db-a98b-0800200c9a66";
         const string MODBUS_SL_ID                = "59629a40-285f-11db-a98b-0800200c9a66";
         const string CANOPEN_ID                  = "5acf9421-8950-4d76-845d-0dba019a4944";
@@ -778,7 +782,6 @@ namespace ATV71TopologyPanel
             UpdateOptionBoardSlotList(comboBoxSlot1);
             isUpdatingOptionBoardSlots = false;
         }
-        bool isUpdatingOptionBoardSlots = false;
 
         /// <summary>
         /// Resolver is offered for every S383 firmware and for V6.7 S383. Universal is offered for
