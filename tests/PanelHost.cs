@@ -45,17 +45,12 @@ namespace ATV71TopologyPanel.Tests
         public IKernel Kernel { get; private set; }
         public Form Form { get; private set; }
 
-        public ATV71TopologyPanel Panel
-        {
-            get { return (ATV71TopologyPanel)Form.Controls[0]; }
-        }
-
         public T Get<T>(string name) where T : Control
         {
             return (T)Form.Controls.Find(name, true).Single();
         }
 
-        public ComboBox Combo(string name)
+        private ComboBox Combo(string name)
         {
             return Get<ComboBox>(name);
         }
@@ -110,11 +105,11 @@ namespace ATV71TopologyPanel.Tests
         /// </summary>
         public List<string> AnswerDialogs(string buttonName)
         {
-            answering.ForEach(timer => timer.Dispose());
-            answering.Clear();
+            if (answering != null)
+                answering.Dispose();
             List<string> shown = new List<string>();
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += delegate
+            answering = new Timer { Interval = 50 };
+            answering.Tick += delegate
             {
                 foreach (Form open in Application.OpenForms.Cast<Form>().ToList())
                 {
@@ -126,12 +121,11 @@ namespace ATV71TopologyPanel.Tests
                     }
                 }
             };
-            timer.Start();
-            answering.Add(timer);
+            answering.Start();
             return shown;
         }
 
-        private readonly List<Timer> answering = new List<Timer>();
+        private Timer answering;
 
         /// <summary>What the host's services print while the action runs.</summary>
         public static string ConsoleOutput(Action action)
@@ -152,7 +146,8 @@ namespace ATV71TopologyPanel.Tests
 
         public void Dispose()
         {
-            answering.ForEach(timer => timer.Dispose());
+            if (answering != null)
+                answering.Dispose();
             if (!Form.IsDisposed)
                 Form.Close();
             Form.Dispose();
