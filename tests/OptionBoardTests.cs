@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using ParametersManager.Valorizations;
 using Xunit;
 using static GUIDeviceLibrary.TopologyPanel.TopologyControl;
 
@@ -32,6 +34,22 @@ namespace ATV71TopologyPanel.Tests
 
                 host.Choose("comboBoxSlot1", "Ethernet");
                 Assert.Equal("true", host.Model(ProcessParameterModified));
+            }
+        }
+
+        [Fact]
+        public void AChangeTheHostMakesInTheModelReachesTheOpenPanel()
+        {
+            using (PanelHost host = new PanelHost(TopologyEditionMode.FirstTopology))
+            {
+                ElementPath.GetAttribute(Slot1Name, host.Kernel).ChangeFrom(this, "Profibus DP");
+                Assert.Equal("Profibus DP", host.Selected("comboBoxSlot1"));
+
+                ElementPath.GetAttribute(EncoderName + "|PPT#SupportedValues", host.Kernel)
+                    .ChangeFrom(this, new List<string> { "empty", "None", "Encoder RS422", "Encoder sin/cos" });
+                ElementPath.GetAttribute(EncoderName, host.Kernel).ChangeFrom(this, "Encoder sin/cos");
+                Assert.Equal(new[] { "None", "Encoder RS422", "Encoder sin/cos" }, host.Items("comboBoxEncoderSlot"));
+                Assert.Equal("Encoder sin/cos", host.Selected("comboBoxEncoderSlot"));
             }
         }
 
