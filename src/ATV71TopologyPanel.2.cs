@@ -75,13 +75,15 @@ namespace ATV71TopologyPanel
                 if (System.IO.File.Exists(binaryFilePath))
                 {
                     Trace.WriteLine("TOPO LOADING: b4 file.open ");
-                    Stream openFileStream = System.IO.File.Open(binaryFilePath, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
-                    Trace.WriteLine("TOPO LOADING: after file.open ");
-                    BinaryFormatter b = new BinaryFormatter();
-                    b.Binder = new ReferenceDependanciesBinder();
-                    this.FirmWareReferenceInfoMapping = (FirmwareReferenceInfoCollection)b.Deserialize(openFileStream);
-                    Trace.WriteLine("TOPO LOADING: FirmWareReferenceInfoMapping " + FirmWareReferenceInfoMapping);
-                    openFileStream.Close();
+                    using (Stream openFileStream = System.IO.File.Open(binaryFilePath, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read))
+                    {
+                        Trace.WriteLine("TOPO LOADING: after file.open ");
+                        BinaryFormatter b = new BinaryFormatter();
+                        b.Binder = new ReferenceDependanciesBinder();
+                        this.FirmWareReferenceInfoMapping = (FirmwareReferenceInfoCollection)b.Deserialize(openFileStream);
+                        Trace.WriteLine("TOPO LOADING: FirmWareReferenceInfoMapping " + FirmWareReferenceInfoMapping);
+                        openFileStream.Close();
+                    }
                     if (FirmWareReferenceInfoMapping != null)
                     {
                         returnValue = true;
@@ -205,7 +207,7 @@ namespace ATV71TopologyPanel
                 }
                 else if (item.FirmWareVersion.Contains("|"))
                 {
-                    if (item.FirmWareVersion.Contains(selectedFirmware))
+                    if (Array.IndexOf(item.FirmWareVersion.Split('|'), selectedFirmware) >= 0)
                     {
                         refInfoList = item.ReferenceInfoCollection;
                         break;

@@ -187,6 +187,7 @@ namespace ATV71TopologyPanel
         /// </summary>
         ReferenceInfo currentReferenceValue;
 
+        String currentVersionValue = string.Empty;
         String currentSlot1Value = string.Empty;
         String currentSlot2Value = string.Empty;
         String currentEncoderValue = string.Empty;
@@ -625,6 +626,11 @@ namespace ATV71TopologyPanel
                 {
                     currentReferenceValue = comboReferenceInfo;
                 }
+            }
+
+            if (comboBoxVersion.SelectedItem != null)
+            {
+                currentVersionValue = comboBoxVersion.SelectedItem.ToString();
             }
 
             if (comboBoxSlot1.SelectedItem != null)
@@ -1311,6 +1317,10 @@ namespace ATV71TopologyPanel
                     curReferenceInfo = cmbBox.SelectedItem as ReferenceInfo;
                 }
             }
+            else if (cmbBox.Name == "comboBoxVersion")
+            {
+                oldValue = currentVersionValue;
+            }
             else if (cmbBox.Name == "comboBoxSlot1")
             {
                 oldValue = currentSlot1Value;
@@ -1603,7 +1613,7 @@ namespace ATV71TopologyPanel
                             {
                                 if (firmWareObj.ReferenceInfoCollection.Contains(refItem))
                                 {
-                                    continue;
+                                    break;
                                 }
                                 else
                                 {
@@ -1613,7 +1623,7 @@ namespace ATV71TopologyPanel
                             }
                             else if (firmWareObj.FirmWareVersion.Contains("|"))
                             {
-                                if (firmWareObj.FirmWareVersion.Contains(selectedFirmWareVersion))
+                                if (Array.IndexOf(firmWareObj.FirmWareVersion.Split('|'), selectedFirmWareVersion) >= 0)
                                 {
                                     if (firmWareObj.ReferenceInfoCollection.Contains(refItem))
                                     {
@@ -2439,7 +2449,6 @@ namespace ATV71TopologyPanel
             resources.ApplyResources(this.comboBoxSlot2, "comboBoxSlot2");
             this.comboBoxSlot2.Name = "comboBoxSlot2";
             this.comboBoxSlot2.SelectionChangeCommitted += new System.EventHandler(this.Modify_Topology);
-            this.comboBoxSlot2.SelectedIndexChanged += new System.EventHandler(this.OnComboSelectedIndexChanged);
             // 
             // comboBoxSlot1
             // 
@@ -2448,7 +2457,6 @@ namespace ATV71TopologyPanel
             resources.ApplyResources(this.comboBoxSlot1, "comboBoxSlot1");
             this.comboBoxSlot1.Name = "comboBoxSlot1";
             this.comboBoxSlot1.SelectionChangeCommitted += new System.EventHandler(this.Modify_Topology);
-            this.comboBoxSlot1.SelectedIndexChanged += new System.EventHandler(this.OnComboSelectedIndexChanged);
             // 
             // comboBoxVersion
             // 

@@ -1,3 +1,7 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using Xunit;
 using static GUIDeviceLibrary.TopologyPanel.TopologyControl;
@@ -34,6 +38,15 @@ namespace ATV71TopologyPanel.Tests
                 Assert.Equal("V6.1IEXX", host.Selected("comboBoxVersion"));
                 Assert.Equal(7, host.Items("comboBoxReference").Count);
                 Assert.Equal("All..", host.Selected("comboBoxReference"));
+            }
+
+            // A firmware whose name begins a name in an earlier combined entry keeps its own
+            // references.
+            using (PanelHost host = new PanelHost(TopologyEditionMode.FirstTopology, Catalogue(
+                new[] { "V3.3IEXX.AFE|V3.6IEXX.Size5A", "DRV-T220-400" }, new[] { "V3.3IEXX", "DRV-T075-400", "DRV-T150-400" })))
+            {
+                host.Choose("comboBoxVersion", "V3.3IEXX");
+                Assert.Equal(new[] { "All..", "DRV-T075-400", "DRV-T150-400" }, host.Items("comboBoxReference"));
             }
         }
 
@@ -116,6 +129,27 @@ namespace ATV71TopologyPanel.Tests
                 Assert.Equal("All..", host.Selected("cmbPower"));
                 Assert.False(host.OkEnabled);
             }
+        }
+
+        /// <summary>
+        /// A data folder whose catalogue holds, for each given firmware entry, its version text
+        /// then its references, taken from the shipped catalogue.
+        /// </summary>
+        private static DirectoryInfo Catalogue(params string[][] firmwares)
+        {
+            ReferenceFilterUtility shipped = new ReferenceFilterUtility();
+            shipped.LoadReferenceDependancies(Path.Combine(Example.SampleDeviceModel.PanelFolder, "data", "TopologyFiles", "ReferenceFilterConfiguration"));
+            FirmwareReferenceInfoCollection catalogue = new FirmwareReferenceInfoCollection { DefaultSelectedFirmWare = "V3.3IEXX" };
+            foreach (string[] firmware in firmwares)
+                catalogue.FirmWareReferenceInfoCollObj.Add(new FirmWareReferenceInfo
+                {
+                    FirmWareVersion = firmware[0],
+                    ReferenceInfoCollection = shipped.FirmWareReferenceInfoMapping.FirmWareReferenceInfoCollObj[0].ReferenceInfoCollection.Where(reference => firmware.Contains(reference.Reference)).ToList()
+                });
+            DirectoryInfo folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString(), "data", "TopologyFiles"));
+            using (FileStream stream = File.Create(Path.Combine(folder.FullName, "ReferenceFilterConfiguration")))
+                new BinaryFormatter().Serialize(stream, catalogue);
+            return folder.Parent.Parent;
         }
     }
 }

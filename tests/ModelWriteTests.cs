@@ -1,4 +1,6 @@
 using System.Windows.Forms;
+using ArchitectureLayer.Architecture;
+using ParametersManager.Valorizations;
 using Xunit;
 using static GUIDeviceLibrary.TopologyPanel.TopologyControl;
 
@@ -70,6 +72,17 @@ namespace ATV71TopologyPanel.Tests
                 host.Choose("comboBoxEncoderSlot", "None");
                 host.Choose("cmbPower", "2.2kW");
                 Assert.Single(accepted);
+            }
+
+            // A stored reference that the catalogue lacks leaves the firmware open to a change.
+            IKernel kernel = Example.SampleDeviceModel.CreateKernel(TopologyEditionMode.ModifyTopology, Example.SampleDeviceModel.PanelFolder, new string[0]);
+            ElementPath.GetAttribute(PanelHost.Drive + "Reference_RSX", kernel).ChangeFrom(null, "DRV-T900-400");
+            using (PanelHost host = new PanelHost(kernel, TopologyEditionMode.ModifyTopology))
+            {
+                var cancelled = host.AnswerDialogs("btnCancel");
+                host.Choose("comboBoxVersion", "V2.7IEXX");
+                Assert.Single(cancelled);
+                Assert.Equal("V6.5IEXX", host.Selected("comboBoxVersion"));
             }
         }
 
